@@ -38,8 +38,7 @@ namespace Advance.AdvTranslations
             {
                 using (StreamWriter sw = new StreamWriter(File.Create(fileName)))
                 {
-                    System.Type myObjectType = this.GetType();
-                    XmlSerializer x = new XmlSerializer(myObjectType);
+                    XmlSerializer x = new XmlSerializer(GetType());
                     x.Serialize(sw, this);
                     sw.Flush();
                 }
@@ -52,15 +51,12 @@ namespace Advance.AdvTranslations
 
         public virtual void Deserialize(string fileName)
         {
-            object pd = null;
             try
             {
-                System.Type myObjectType = this.GetType();
-                XmlSerializer x = new XmlSerializer(myObjectType);
+                XmlSerializer x = new XmlSerializer(GetType());
                 using (StreamReader sr = new StreamReader(fileName))
                 {
-                    pd = x.Deserialize(sr);
-                    SetFrom((PromptsData)pd);
+                    SetFrom((PromptsData)x.Deserialize(sr));
                 }
             }
             catch (Exception)
@@ -117,7 +113,7 @@ namespace Advance.AdvTranslations
         public static bool ReadPrompt(string xmlName,string id, out string prompt)
         {
             prompt = "";
-            Dictionary<string, string> dict = new Dictionary<string, string>();
+            Dictionary<string, string> dict;
 
             string strKey = Path.GetFileName(xmlName).Replace(".xml", "");
 
