@@ -38,8 +38,8 @@ namespace Advance.AdvTranslations
             {
                 using (StreamWriter sw = new StreamWriter(File.Create(fileName)))
                 {
-                    XmlSerializer x = new XmlSerializer(GetType());
-                    x.Serialize(sw, this);
+                    XmlSerializer serializer = new XmlSerializer(GetType());
+                    serializer.Serialize(sw, this);
                     sw.Flush();
                 }
             }
@@ -53,10 +53,10 @@ namespace Advance.AdvTranslations
         {
             try
             {
-                XmlSerializer x = new XmlSerializer(GetType());
+                XmlSerializer serializer = new XmlSerializer(GetType());
                 using (StreamReader sr = new StreamReader(fileName))
                 {
-                    SetFrom((PromptsData)x.Deserialize(sr));
+                    SetFrom((PromptsData)serializer.Deserialize(sr));
                 }
             }
             catch (Exception)
@@ -99,9 +99,9 @@ namespace Advance.AdvTranslations
                 PromptsData pd = new PromptsData();
                 pd.Deserialize(strPath);
                 Dictionary<string, string> dict = new Dictionary<string, string>();
-                foreach(var i in pd.Prompts)
+                foreach(var prompt in pd.Prompts)
                 {
-                    dict.Add(i.Id, i.Value);
+                    dict.Add(prompt.Id, prompt.Value);
                 }
 
                 m_PromptsDictionary.Add(strKey, dict);
